@@ -1,0 +1,29 @@
+using System.Collections;
+using UnityEngine;
+
+public class CameraShake : MonoBehaviour
+{
+              
+    /// <summary>
+    /// Run with StartCoroutine; each frame picks x and y within ±magnitude and keeps the original
+    /// z.
+    /// </summary>
+    public IEnumerator Shake(float duration, float magnitude)
+    {
+
+        Vector3 originalPos = transform.localPosition;
+
+        float elapsed = 0.0f;
+
+        while(elapsed < duration)
+        {
+            float x = Random.Range(-1f,1f) * magnitude;
+            float y = Random.Range(-1f,1f) * magnitude;
+
+            transform.localPosition = new Vector3(x, y, originalPos.z);
+            elapsed += Time.deltaTime;
+
+            yield return null;
+        }
+    }
+}
