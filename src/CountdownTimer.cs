@@ -132,12 +132,10 @@ public class CountdownTimer : MonoBehaviour
     void Update()
     {
         // CountDown sets lastSeconds before it waits, so Update starts exactly one new tick each
-        // time seconds changes. Forcing timeScale to 1 here also cancels any slow motion at the
-        // next tick.
+        // time seconds changes.
         if (!isFinished && seconds != lastSeconds)
         {
             StartCoroutine(CountDown());
-            Time.timeScale = 1;
         }
 
         // Escape is also the Android back button, so back quits the game.

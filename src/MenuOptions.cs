@@ -19,6 +19,7 @@ public class MenuOptions : MonoBehaviour
        // Captured once; the Resolutions dropdown index is used directly as an index into this
        // array, so their orders must match.
        supportedResolutions = Screen.resolutions;
+       LoadQualities();
     }
 
     void Update()

@@ -92,10 +92,11 @@ public class SaveManager : MonoBehaviour
     {
         if (Carteira >= cost)
         {
-            // This deducts only in memory; the wallet key is not written here, unlike buyGold.
             Carteira = Carteira - cost;
 
-            unlockSpeed(index);
+            unlockSpeed(index); PlayerPrefs.SetInt("Carteira", Carteira);
+            ScoreWallet.text = PlayerPrefs.GetInt("Carteira").ToString();
+
             Save();
 
             return true;

@@ -87,8 +87,6 @@ public class SpawningController : MonoBehaviour {
         // Random.Range with int arguments excludes the upper bound, so every entry can be picked.
         // With an empty list this index is out of range.
         GameObject randomObject = randomSpawn[Random.Range(0, randomSpawn.Count)]; 
-        // Only the super speed and special throw spawns are created here; picking "SlowMoSpawn"
-        // creates nothing.
         if (randomObject.name == "SuperSpeedSpawn")
         {
             randomObject.GetComponent<SuperSpeedSpawn>().CreateObject();
@@ -96,6 +94,10 @@ public class SpawningController : MonoBehaviour {
         if (randomObject.name == "SpecialThrowSpawn")
         {
             randomObject.GetComponent<SpecialThrowSpawn>().CreateObject();
+        }
+        if (randomObject.name == "SlowMoSpawn")
+        {
+            randomObject.GetComponent<SlowMoSpawn>().CreateObject();
         }
     }
 
