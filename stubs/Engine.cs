@@ -142,7 +142,7 @@ namespace UnityEngine
             }
 
             foreach (var behaviour in Behaviours(false))
-                if (!behaviour.started && behaviour.enabled && Live(behaviour))
+                if (behaviour.enabled && Live(behaviour))
                 {
                     behaviour.started = true;
                     Call(behaviour, "Start");
@@ -158,13 +158,9 @@ namespace UnityEngine
 
             Run("Update");
             foreach (var routine in routines.ToList())
-            {
-                if (routine.done || !Live(routine.owner))
-                    routine.done = true;
-                else if (frame >= routine.resumeFrame && Time.time >= routine.resumeTime)
+                if (!routine.done && Live(routine.owner) && frame >= routine.resumeFrame && Time.time >= routine.resumeTime)
                     Step(routine);
-            }
-            routines.RemoveAll(r => r.done);
+            routines.RemoveAll(r => r.done || !Live(r.owner));
             Run("LateUpdate");
 
             GUILayout.buttons = 0;
@@ -238,6 +234,11 @@ namespace UnityEngine
             Step(coroutine);
             return coroutine;
         }
+
+        /// <summary>
+        /// Stops the coroutines of objects that are no longer active.
+        /// </summary>
+        internal static void StopCoroutines() => routines.ForEach(r => r.done |= !Live(r.owner));
 
         static void Step(Coroutine coroutine)
         {

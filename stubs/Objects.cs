@@ -68,6 +68,8 @@ namespace UnityEngine
             active = value;
             if (!was && activeInHierarchy)
                 Engine.Awaken(this);
+            if (was && !activeInHierarchy)
+                Engine.StopCoroutines();
         }
 
         public Component AddComponent(Type type)

@@ -38,9 +38,8 @@ namespace UnityEngine.UI
     public class UIParticleSystem : MonoBehaviour
     {
         public float EmissionsPerSecond;
-        public bool isPlaying { get; private set; }
 
-        public void Play() => isPlaying = true;
+        public void Play() { }
     }
 }
 
