@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
 using SuperBlur;
 using UnityEngine;
 using UnityEngine.UI;

@@ -60,14 +60,12 @@ public class Host
                 break;
             case "get":
                 target = Target(words[1], words[2], out name);
-                output.AppendLine(Format(Member(target, name) is FieldInfo f ? f.GetValue(target) : ((PropertyInfo)Member(target, name)).GetValue(target)));
+                output.AppendLine(Format(Member(target, name).get()));
                 break;
             case "set":
                 target = Target(words[1], words[2], out name);
-                if (Member(target, name) is FieldInfo field)
-                    field.SetValue(target, Convert(words[3], field.FieldType));
-                else
-                    ((PropertyInfo)Member(target, name)).SetValue(target, Convert(words[3], ((PropertyInfo)Member(target, name)).PropertyType));
+                var member = Member(target, name);
+                member.set(Convert(words[3], member.type));
                 break;
             case "move":
                 Find(words[1]).transform.position = new Vector3(Number(words[2]), Number(words[3]), Number(words[4]));
@@ -104,8 +102,13 @@ public class Host
         return parts[0] == "GameObject" ? go : go.GetComponent(types[parts[0]]) ?? throw new ArgumentException(objectName + " has no " + parts[0]);
     }
 
-    static MemberInfo Member(object target, string name) =>
-        (MemberInfo)target.GetType().GetField(name, Members) ?? target.GetType().GetProperty(name, Members) ?? throw new ArgumentException("no member " + name);
+    static (Type type, Func<object> get, Action<object> set) Member(object target, string name)
+    {
+        if (target.GetType().GetField(name, Members) is FieldInfo field)
+            return (field.FieldType, () => field.GetValue(target), value => field.SetValue(target, value));
+        var property = target.GetType().GetProperty(name, Members) ?? throw new ArgumentException("no member " + name);
+        return (property.PropertyType, () => property.GetValue(target), value => property.SetValue(target, value));
+    }
 
     static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
 
