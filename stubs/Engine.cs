@@ -87,14 +87,10 @@ namespace UnityEngine
         /// <summary>
         /// Takes a built object out of the scene as a template (a prefab) for Object.Instantiate.
         /// </summary>
-        public static GameObject Template(GameObject template)
+        public static void Template(GameObject template)
         {
             foreach (var o in Hierarchy(template))
-            {
                 objects.Remove(o);
-                o.scene = -2;
-            }
-            return template;
         }
 
         static IEnumerable<GameObject> Hierarchy(GameObject root) =>

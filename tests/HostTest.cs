@@ -39,16 +39,16 @@ public abstract class HostTest
     /// The player catches the lying ball and holds it, as the catch button and the catch animation
     /// do.
     /// </summary>
-    protected void Catch(string player = "Teammate 1")
+    protected void Catch()
     {
         var ball = Host.Find("Ball").transform.position;
-        Do("call AButton MobileController.SetButtonState", $"move \"{player}\" {ball.x} 0 {ball.z - 0.5f}", "wait 0.1",
-            $"call \"{player}\" PlayerController.CatchBall", "wait 0.1");
+        Do("call AButton MobileController.SetButtonState", FormattableString.Invariant($"move \"Teammate 1\" {ball.x} 0 {ball.z - 0.5f}"), "wait 0.1",
+            "call \"Teammate 1\" PlayerController.CatchBall", "wait 0.1");
     }
 
     /// <summary>
     /// The player throws the held ball, as the throw button and the throw animation do.
     /// </summary>
-    protected void Throw(string player = "Teammate 1") =>
-        Do("call AButton MobileController.SetButtonState", "wait 0.1", $"call \"{player}\" PlayerController.ThrowBall");
+    protected void Throw() =>
+        Do("call AButton MobileController.SetButtonState", "wait 0.1", "call \"Teammate 1\" PlayerController.ThrowBall");
 }

@@ -65,20 +65,14 @@ public static class Scenes
         }
     }
 
-    static Button Button(GameObject go, Action click)
-    {
-        var button = go.AddComponent<Button>();
-        button.onClick.AddListener(() => click());
-        return button;
-    }
+    static void Button(GameObject go, Action click) => go.AddComponent<Button>().onClick.AddListener(() => click());
 
-    static UIAnimation Slide(GameObject go)
+    static void Slide(GameObject go)
     {
         var slide = go.AddComponent<UIAnimation>();
         slide.startPos = new Vector3(0f, -300f, 0f);
         slide.posCurve = AnimationCurve.Linear(0f, 0f, 1f, 1f);
         go.transform.localPosition = new Vector3(0f, 40f, 0f);
-        return slide;
     }
 
     static void Login()
