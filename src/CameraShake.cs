@@ -6,7 +6,7 @@ public class CameraShake : MonoBehaviour
               
     /// <summary>
     /// Run with StartCoroutine; each frame picks x and y within ±magnitude and keeps the original
-    /// z.
+    /// z, and at the end the original position is restored.
     /// </summary>
     public IEnumerator Shake(float duration, float magnitude)
     {
@@ -25,5 +25,7 @@ public class CameraShake : MonoBehaviour
 
             yield return null;
         }
+
+        transform.localPosition = originalPos;
     }
 }

@@ -105,4 +105,12 @@ public class GoogleAds : MonoBehaviour
     {
         errorCanvas.enabled = false;
     }
+
+    void OnDestroy()
+    {
+        // The services outlive the scene, so their handlers go with this component.
+        if (googleService != null)
+            googleService.googleEventHandler -= onGoogleEvent;
+        Admob.Instance().interstitialEventHandler -= onInterstitialEvent;
+    }
 }

@@ -130,6 +130,9 @@ public class MenuPause : MonoBehaviour
             yield return null;
         }
 
+        // Restores normal time and audio, which the pause menu stopped, before MainMenu opens.
+        Time.timeScale = 1;
+        AudioListener.pause = false;
         asyncOperation.allowSceneActivation = true;
     }
 

@@ -185,7 +185,7 @@ public class OpponentBackController : MonoBehaviour
             ballObject.GetComponent<BallController>().isOpponent = false;
 
             // Backs away only while within 8 units past the floor centre and inside the Z margin.
-            if (opponentPositionZ < floorPositionZ + 8 && opponentPositionZ < floorRegionZ) //Go to back
+            if (opponentPositionZ < floorPositionZ + 8 && opponentPositionZ < floorPositionZ + floorRegionZ) //Go to back
             {
                 walk = -1;
                 animator.SetFloat("Walk", walk);
@@ -289,7 +289,7 @@ public class OpponentBackController : MonoBehaviour
                 animator.SetFloat("Walk", 0);
             }
 
-            if (opponentPositionZ > floorRegionZ && walk < 0 && ballPositionY < 0.15) //Opponent Out a FloorRegion in Z
+            if (opponentPositionZ > floorPositionZ + floorRegionZ && walk < 0 && ballPositionY < 0.15) //Opponent Out a FloorRegion in Z
             {
                 animator.SetFloat("Walk", 0);
             }

@@ -24,6 +24,7 @@ public class QueimaCoin : MonoBehaviour
         if (col.tag == "Player")
         {
             SomDamoeda.Play();
+            GetComponent<Collider>().enabled = false;
             Destroy(gameObject, 0.3f);
             // The bonus goes to the "Ball" object found at Start, then its text refreshes.
             ballObject.GetComponent<BonusScoreController>().AddBonusScore(1);

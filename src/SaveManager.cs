@@ -27,8 +27,10 @@ public class SaveManager : MonoBehaviour
         CheckMyItems();
 
         Carteira = PlayerPrefs.GetInt("Carteira");
-        // Survives scene loads; each new instance still replaces Instance.
+        // Survives scene loads; a new instance, wired to the new scene, replaces the earlier one.
         DontDestroyOnLoad(gameObject);
+        if (Instance != null)
+            Destroy(Instance.gameObject);
         Instance = this;
         Load();
     }

@@ -77,7 +77,7 @@ public class Settings : MonoBehaviour
     /// Field initializers run when the component is created, so this rectangle uses the screen size
     /// at that moment and is not recomputed if the resolution changes later.
     /// </summary>
-    private Rect myPosition = new Rect(Screen.width / 8, Screen.height / 8, Screen.width / 3 * 4, Screen.height / 1.5f);
+    private Rect myPosition = new Rect(Screen.width / 8, Screen.height / 8, Screen.width / 4 * 3, Screen.height / 1.5f);
 
     void Start()
     {

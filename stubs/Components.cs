@@ -57,6 +57,7 @@ namespace UnityEngine
     public class Collider : Component
     {
         public Vector3 size = Vector3.one;
+        public bool enabled = true;
 
         public Bounds bounds => new Bounds(transform.position, size);
     }

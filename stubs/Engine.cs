@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's player loop: loads the host's scenes, runs the scripts' Awake,
 // Start, FixedUpdate, Update, LateUpdate and OnGUI and their coroutines frame by frame, keeps time,
-// copies templates and destroys objects. The host (examples/Host) and the tests drive it.
+// copies templates and destroys objects, running their OnDestroy. The host (examples/Host) and the
+// tests drive it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -258,6 +259,8 @@ namespace UnityEngine
             target.transform.parent?.children.Remove(target.transform);
             foreach (var o in Hierarchy(target))
             {
+                foreach (var behaviour in o.components.OfType<MonoBehaviour>().Where(b => b.awoken).ToList())
+                    Call(behaviour, "OnDestroy");
                 o.destroyed = true;
                 o.components.ForEach(c => c.destroyed = true);
                 objects.Remove(o);

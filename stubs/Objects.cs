@@ -121,7 +121,12 @@ namespace UnityEngine
         public override string name { get => owner.name; set => owner.name = value; }
         public string tag { get => owner.tag; set => owner.tag = value; }
 
-        public T GetComponent<T>() where T : Component => owner.GetComponent<T>();
+        /// <summary>
+        /// As in Unity, a destroyed component that is still used throws.
+        /// </summary>
+        public T GetComponent<T>() where T : Component =>
+            this ? owner.GetComponent<T>() : throw new InvalidOperationException($"The {GetType().Name} has been destroyed but is still used");
+
         public T GetComponentInParent<T>() where T : Component => owner.GetComponentInParent<T>();
 
         internal virtual Component CloneFor(GameObject copy)

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using SuperBlur;
 using UnityEngine;
 using UnityEngine.UI;
@@ -75,6 +76,8 @@ public class JobTests : HostTest
         Do("call Settings Settings.SetMenu resolutionMenu", "wait 0.04");
         Assert.Equal("BAIXA", Get("graphicsText", "Text.text"));
         Assert.Equal(4, Engine.GuiButtons);
+        var area = (Rect)typeof(Settings).GetField("myPosition", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Find<Settings>("Settings"));
+        Assert.InRange(area.x + area.width, 0f, Screen.width);
         Do("gui 2", "wait 0.04");
         Assert.Equal(2, QualitySettings.GetQualityLevel());
         Do("wait 0.04");
@@ -371,6 +374,7 @@ public class JobTests : HostTest
         Assert.Equal((1f, false, true), (Time.timeScale, AudioListener.pause, Find<Canvas>("UI").enabled));
         Assert.False(Find<SuperBlurFast>("Main Camera").enabled || Find<SuperBlurFast>("Special Camera").enabled || Find<Canvas>("PauseMenu").enabled);
         Assert.Equal("scene MainMenu", Do("call PauseButton Button.Press", "call exitButton Button.Press", "wait 0.5"));
+        Assert.Equal((1f, false), (Time.timeScale, AudioListener.pause));
     }
 
     [Fact]
@@ -390,6 +394,7 @@ public class JobTests : HostTest
     {
         Start("Rio");
         Assert.False(Find<Canvas>("ErrorCanvas").enabled);
+        Assert.Equal("scene Rio", Do("call GameManager CountdownTimer.RestartGame", "wait 0.5"));
         Do("wait 55");
         Assert.False(Named("RestartButton")[0].activeSelf);
         Do("wait 5");

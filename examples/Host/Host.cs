@@ -71,7 +71,8 @@ public class Host
                 Find(words[1]).transform.position = new Vector3(Number(words[2]), Number(words[3]), Number(words[4]));
                 break;
             case "trigger":
-                Find(words[1]).SendMessage("OnTriggerEnter", Find(words[2]).GetComponent<Collider>());
+                if (Find(words[1]).GetComponent<Collider>()?.enabled != false)
+                    Find(words[1]).SendMessage("OnTriggerEnter", Find(words[2]).GetComponent<Collider>());
                 break;
             case "gui":
                 Engine.ClickGui(int.Parse(words[1]));
