@@ -71,8 +71,9 @@ public class Host
                 Find(words[1]).transform.position = new Vector3(Number(words[2]), Number(words[3]), Number(words[4]));
                 break;
             case "trigger":
-                if (Find(words[1]).GetComponent<Collider>()?.enabled != false)
-                    Find(words[1]).SendMessage("OnTriggerEnter", Find(words[2]).GetComponent<Collider>());
+                var receiver = Find(words[1]);
+                if (receiver.GetComponent<Collider>()?.enabled != false)
+                    receiver.SendMessage("OnTriggerEnter", Find(words[2]).GetComponent<Collider>());
                 break;
             case "gui":
                 Engine.ClickGui(int.Parse(words[1]));
