@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 public class CoinSpawn : MonoBehaviour
@@ -54,6 +53,4 @@ public class CoinSpawn : MonoBehaviour
             GameObject.Destroy(destroy);
         
     }
-
-    static Dictionary<string, int> be;
 }
