@@ -19,13 +19,13 @@ public class SpawningController : MonoBehaviour {
     /// </summary>
     public void SetSuperSpeed(bool enabled)
     {
-        foreach (GameObjectSpawm gameObject in specialsSpawn)
+        foreach (GameObjectSpawm spawn in specialsSpawn)
         {
-            if (gameObject.specialSpawn)
+            if (spawn.specialSpawn)
             {
-                if (gameObject.specialSpawn.name == "SuperSpeedSpawn")
+                if (spawn.specialSpawn.name == "SuperSpeedSpawn")
                 {
-                    gameObject.enabled = enabled;
+                    spawn.enabled = enabled;
                 }
             }
         }
@@ -33,13 +33,13 @@ public class SpawningController : MonoBehaviour {
 
     public void SetSpecialThrow(bool enabled)
     {
-        foreach (GameObjectSpawm gameObject in specialsSpawn)
+        foreach (GameObjectSpawm spawn in specialsSpawn)
         {
-            if (gameObject.specialSpawn)
+            if (spawn.specialSpawn)
             {
-                if (gameObject.specialSpawn.name == "SpecialThrowSpawn")
+                if (spawn.specialSpawn.name == "SpecialThrowSpawn")
                 {
-                    gameObject.enabled = enabled;
+                    spawn.enabled = enabled;
                 }
             }
         }
@@ -47,13 +47,13 @@ public class SpawningController : MonoBehaviour {
 
     public void SetSlowMo(bool enabled)
     {
-        foreach (GameObjectSpawm gameObject in specialsSpawn)
+        foreach (GameObjectSpawm spawn in specialsSpawn)
         {
-            if (gameObject.specialSpawn)
+            if (spawn.specialSpawn)
             {
-                if (gameObject.specialSpawn.name == "SlowMoSpawn")
+                if (spawn.specialSpawn.name == "SlowMoSpawn")
                 {
-                    gameObject.enabled = enabled;
+                    spawn.enabled = enabled;
                 }
             }
         }
@@ -74,11 +74,11 @@ public class SpawningController : MonoBehaviour {
     {
         randomSpawn.Clear();
 
-        foreach (GameObjectSpawm gameObject in specialsSpawn)
+        foreach (GameObjectSpawm spawn in specialsSpawn)
         {
-            if(gameObject.specialSpawn && gameObject.enabled == true)
+            if(spawn.specialSpawn && spawn.enabled == true)
             {
-                randomSpawn.Add(gameObject.specialSpawn);
+                randomSpawn.Add(spawn.specialSpawn);
             }
         }
         
@@ -104,9 +104,9 @@ public class SpawningController : MonoBehaviour {
     private void DestroySpecialObject()
     {
         GameObject[] specialObjects = GameObject.FindGameObjectsWithTag("Special");
-        foreach (GameObject gameObject in specialObjects)
+        foreach (GameObject specialObject in specialObjects)
         {
-            Destroy(gameObject);
+            Destroy(specialObject);
         }
     }
 }
