@@ -26,7 +26,7 @@ public class BallController : MonoBehaviour
     public bool isTracking;
 
     /// <summary>
-    /// A ball attached to a ParentBall waits without gravity until ReleaseMeow; a loose ball counts
+    /// A ball attached to a ParentBall waits without gravity until ReleaseBall; a loose ball counts
     /// as already thrown.
     /// </summary>
     void Start()
@@ -60,7 +60,7 @@ public class BallController : MonoBehaviour
         }
     }
 
-    public void ReleaseMeow()
+    public void ReleaseBall()
     {
         RigidBodyBall.useGravity = true;
         if(ParentBall)

@@ -346,7 +346,7 @@ public class OpponentBackController : MonoBehaviour
         animator.SetFloat("Throw", goalie);
         //Lauch Ball
         ballObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
-        ballObject.GetComponent<BallController>().ReleaseMeow();
+        ballObject.GetComponent<BallController>().ReleaseBall();
 
         transform.rotation = Quaternion.AngleAxis(180, Vector3.up);
 

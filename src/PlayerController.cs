@@ -263,7 +263,7 @@ public class PlayerController : MonoBehaviour
         StartCoroutine(PlayAudioThrowBall());
 
         ballObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
-        ballObject.GetComponent<BallController>().ReleaseMeow();
+        ballObject.GetComponent<BallController>().ReleaseBall();
         throwButtonUp = false;
 
         // A special throw uses up one special charge and clears the flag so the next throw is
