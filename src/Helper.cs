@@ -11,25 +11,25 @@ public static class Helper
 	/// </summary>
 	static public string Serialize<T>(this T toSerialize){
 		
-		XmlSerializer xsSubmit = new XmlSerializer(typeof(T));
-		StringWriter sww = new StringWriter();
+		XmlSerializer serializer = new XmlSerializer(typeof(T));
+		StringWriter writer = new StringWriter();
 		
-		xsSubmit.Serialize(sww, toSerialize);
-		return sww.ToString();
+		serializer.Serialize(writer, toSerialize);
+		return writer.ToString();
 	}
 	
 	static public T Deserialize<T>(this string toDeserialize){
 		
-		XmlSerializer xsSubmit = new XmlSerializer(typeof(T));
-		StringReader sww = new StringReader(toDeserialize);
+		XmlSerializer serializer = new XmlSerializer(typeof(T));
+		StringReader text = new StringReader(toDeserialize);
 		XmlReaderSettings settings = new XmlReaderSettings();
 		// A document containing a DTD is rejected, and no external resources are fetched.
 		settings.DtdProcessing = DtdProcessing.Prohibit;
 		settings.XmlResolver = null;
 		
-		using (XmlReader reader = XmlReader.Create(sww, settings))
+		using (XmlReader reader = XmlReader.Create(text, settings))
 		{
-			return (T) xsSubmit.Deserialize(reader);
+			return (T) serializer.Deserialize(reader);
 		}
 	}
 	
