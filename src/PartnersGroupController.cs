@@ -125,8 +125,7 @@ public class PartnersGroupController : MonoBehaviour
     {
         // Team index defaults to 1; values outside 1 to 4 leave playersActive null and Start then
         // throws.
-        int TeamPlayerPrefs = PlayerPrefs.GetInt("TeamPlayerPrefs", 1);
-        switch (TeamPlayerPrefs)
+        switch (PlayerPrefs.GetInt("TeamPlayerPrefs", 1))
         {
             case 1:
                 playerTeam.text = "TRETA";

@@ -46,8 +46,7 @@ public class UIAnimation : MonoBehaviour
             percent = Mathf.Clamp01(time / animTime);
 
             // LerpUnclamped lets curve values outside 0..1 overshoot the end position.
-            Vector3 tempPos = Vector3.LerpUnclamped(startPos, endPos, posCurve.Evaluate(percent));
-            transform.localPosition = tempPos;
+            transform.localPosition = Vector3.LerpUnclamped(startPos, endPos, posCurve.Evaluate(percent));
 
             yield return null;
 
