@@ -40,7 +40,7 @@ public class MenuOptions : MonoBehaviour
         Screen.SetResolution(supportedResolutions[Resolutions.value].width, supportedResolutions[Resolutions.value].height, true);
 
         GetComponent<Canvas>().enabled = false;
-        MenuPause.GetComponent<Canvas>().enabled = true;
+        MenuPause.enabled = true;
 
     }
 

@@ -65,14 +65,14 @@ public class MenuPause : MonoBehaviour
 
     public void Resume()
     {
-        MainMenu.GetComponent<Canvas>().enabled = false;
+        MainMenu.enabled = false;
         // Undoes the frozen time, paused audio and blur set when the menu was opened, so gameplay
         // resumes.
         Time.timeScale = 1;
         AudioListener.pause = false;
         UI.enabled = true;
-        Camera.GetComponent<SuperBlurFast>().enabled = false;
-        CameraSpecial.GetComponent<SuperBlurFast>().enabled = false;
+        Camera.enabled = false;
+        CameraSpecial.enabled = false;
     }
 
     void LanguagePrefs(string language)

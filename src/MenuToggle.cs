@@ -25,9 +25,9 @@ public class MenuToggle : MonoBehaviour
         resumeBtnAnim = resumeBtn.GetComponent<UIAnimation>();
         exitBtnAnim = exitBtn.GetComponent<UIAnimation>();
 
-        MainMenu.GetComponent<Canvas>().enabled = false;
-        Camera.GetComponent<SuperBlurFast>().enabled = false;
-        CameraSpecial.GetComponent<SuperBlurFast>().enabled = false;
+        MainMenu.enabled = false;
+        Camera.enabled = false;
+        CameraSpecial.enabled = false;
         AudioListener.pause = false;
     }
 
@@ -35,9 +35,9 @@ public class MenuToggle : MonoBehaviour
     {
         // The new state is the inverse of the canvas's current visibility, and every other setting
         // below follows it.
-        var state = !MainMenu.GetComponent<Canvas>().enabled;
+        var state = !MainMenu.enabled;
 
-        MainMenu.GetComponent<Canvas>().enabled = state;
+        MainMenu.enabled = state;
 
         resumeBtnAnim.MakeAnim();
         exitBtnAnim.MakeAnim();
@@ -46,8 +46,8 @@ public class MenuToggle : MonoBehaviour
         Time.timeScale = state ? 0 : 1;
         AudioListener.pause = state;
         UI.enabled = !state;
-        Camera.GetComponent<SuperBlurFast>().enabled = state;
-        CameraSpecial.GetComponent<SuperBlurFast>().enabled = state;
+        Camera.enabled = state;
+        CameraSpecial.enabled = state;
 
         // Refreshed on every toggle; the wallet defaults to 0 when the key is missing.
         Balance.text = "Q$: " + PlayerPrefs.GetInt("Carteira");

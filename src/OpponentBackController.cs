@@ -452,9 +452,9 @@ public class OpponentBackController : MonoBehaviour
 
     IEnumerator ShowCanvas()
     {
-        canvasHit.GetComponent<Canvas>().enabled = true;
+        canvasHit.enabled = true;
         yield return new WaitForSeconds(canvasSeconds);
-        canvasHit.GetComponent<Canvas>().enabled = false;
+        canvasHit.enabled = false;
     }
 
 }

@@ -430,9 +430,9 @@ public class PlayerController : MonoBehaviour
 
     IEnumerator ShowCanvas()
     {
-        canvasHit.GetComponent<Canvas>().enabled = true;
+        canvasHit.enabled = true;
         yield return new WaitForSeconds(canvasSeconds);
-        canvasHit.GetComponent<Canvas>().enabled = false;
+        canvasHit.enabled = false;
     }
 
     public void ToggleCameraOn()
