@@ -66,12 +66,12 @@ public class SaveManager : MonoBehaviour
     public bool isSpeedOwned(int index)
     {
         // Check whether the bit for the index is flagged
-        return (((state.speedPowerOwned & (1 << index)) == 0) ? false : true);
+        return (state.speedPowerOwned & (1 << index)) != 0;
     }
 
     public bool isGoldOwned(int index)
     {
-        return (((state.goldOwned & (1 << index)) == 0) ? false : true);
+        return (state.goldOwned & (1 << index)) != 0;
     }
 
     public bool buyGold(int index, int cost)
